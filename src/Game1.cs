@@ -8,6 +8,38 @@ using Microsoft.Xna.Framework.Input;
 
 namespace Ballbuster
 {
+    /// <summary>
+    /// The game: an 800x480 window whose screen manager starts on the main menu over its
+    /// background.
+    /// </summary>
+    class Game1 : Game
+    {
+        GraphicsDeviceManager graphics;
+        ScreenManager screenManager;
+
+        public Game1()
+        {
+            Content.RootDirectory = "Content";
+
+            graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = 800;
+            graphics.PreferredBackBufferHeight = 480;
+
+            screenManager = new ScreenManager(this);
+            Components.Add(screenManager);
+
+            screenManager.AddScreen(new BackgroundScreen(), null);
+            screenManager.AddScreen(new MainMenuScreen(), null);
+        }
+
+        protected override void Draw(GameTime gameTime)
+        {
+            graphics.GraphicsDevice.Clear(Color.Black);
+
+            base.Draw(gameTime);
+        }
+    }
+
     class GameplayScreenStage5 : GameScreen
     {
         #region Fields     

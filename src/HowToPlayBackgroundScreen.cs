@@ -16,6 +16,7 @@ namespace Ballbuster
 
         ContentManager content;
         Texture2D backgroundTexture;
+        protected string textureName = "howtoplay";
 
         #endregion
 
@@ -45,7 +46,7 @@ namespace Ballbuster
             // Created only once, so a reload after UnloadContent reuses the same manager.
             if (content == null)
                 content = new ContentManager(ScreenManager.Game.Services, "Content");
-            backgroundTexture = content.Load<Texture2D>("howtoplay");
+            backgroundTexture = content.Load<Texture2D>(textureName);
         }
 
 

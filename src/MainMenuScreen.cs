@@ -2,7 +2,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -40,7 +39,7 @@ namespace Ballbuster
         {
             // The new gameplay screen is handed to the loading screen instead of being added
             // directly, which gives its LoadContent time to run.
-            LoadingScreen1.Load(ScreenManager, true, e.PlayerIndex,
+            LoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
                                new GameplayScreen());
      
         }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -51,12 +54,62 @@ namespace Ballbuster.Tests
         }
 
         /// <summary>
-        /// Waits for a screen of type T to be on top and fully on.
+        /// Waits for a screen of type T to be on top and taking input.
         /// </summary>
         public T OnTop<T>() where T : GameScreen
         {
-            Until(() => Top is T && Top.ScreenState == ScreenState.Active);
+            Until(() => Top is T && Top.IsActive);
             return (T)Top;
+        }
+
+        /// <summary>
+        /// Play Game from the main menu, through the loading screen, to stage 1.
+        /// </summary>
+        public GameplayScreen PlayGame()
+        {
+            OnTop<MainMenuScreen>();
+            Choose(0);
+            Assert.IsType<LoadingScreen>(Top);
+            return OnTop<GameplayScreen>();
+        }
+
+        /// <summary>
+        /// After a frame, parks every falling object out of reach, puts the first of one kind on
+        /// the pin, and presses Space.
+        /// </summary>
+        public void Hit(GameScreen stage, string kind)
+        {
+            Game.RunOneFrame();
+            foreach (FieldInfo field in stage.GetType().GetFields(BindingFlags.Instance |
+                                                                   BindingFlags.NonPublic))
+            {
+                if (field.FieldType == typeof(GameObject[]))
+                    foreach (GameObject item in (GameObject[])field.GetValue(stage))
+                        item.position = new Vector3(0, 1000, 0);
+            }
+            Get<GameObject[]>(stage, kind)[0].position = Get<GameObject>(stage, "flyingninja").position;
+            Press(Keys.Space);
+        }
+
+        /// <summary>
+        /// The names of the cues the stage has played.
+        /// </summary>
+        public static string[] Cues(GameScreen stage)
+        {
+            AudioEngine engine = Get<AudioEngine>(stage, "engine");
+            return Get<List<Cue>>(engine, "ActiveCues").Select(cue => cue.Name).ToArray();
+        }
+
+        /// <summary>
+        /// Ends the stage's clock with the given score and waits for the menu it opens.
+        /// </summary>
+        public GameScreen TimeOut(GameScreen stage, int score)
+        {
+            Set(stage, "score", score);
+            Set(stage, "time", 0.01f);
+            Until(() => Top is MenuScreen);
+            Assert.IsType<BackgroundScreentrans>(Screens[Screens.Length - 2]);
+            return Top;
         }
 
         /// <summary>
@@ -79,9 +132,17 @@ namespace Ballbuster.Tests
             Press(Keys.Enter);
         }
 
+        /// <summary>
+        /// Game.Dispose shuts MonoGame's sound down but leaves it marked as started, so the next
+        /// game in this process would find no sound device; marking it not started lets that game
+        /// start it again.
+        /// </summary>
         public void Dispose()
         {
             Game.Dispose();
+            FieldInfo state = typeof(SoundEffect).GetField("_systemState", BindingFlags.Static |
+                                                                           BindingFlags.NonPublic);
+            state.SetValue(null, Enum.ToObject(state.FieldType, 0));
         }
 
         public static T Get<T>(object target, string field)

@@ -74,6 +74,28 @@ namespace Ballbuster.Tests
         }
 
         /// <summary>
+        /// From the main menu, adds the curtain and an end-of-stage menu the way a stage does
+        /// when it ends, and waits for the menu.
+        /// </summary>
+        public T EndMenu<T>() where T : GameScreen, new()
+        {
+            OnTop<MainMenuScreen>();
+            Manager.AddScreen(new BackgroundScreentrans(), PlayerIndex.One);
+            Manager.AddScreen(new T(), PlayerIndex.One);
+            return OnTop<T>();
+        }
+
+        /// <summary>
+        /// A stage just begun: no score, all its lives, and its clock just started.
+        /// </summary>
+        public static void AtStart(GameScreen stage, int lives, float clock)
+        {
+            Assert.Equal(0, Get<int>(stage, "score"));
+            Assert.Equal(lives, Get<int>(stage, "lives"));
+            Assert.InRange(Get<float>(stage, "time"), clock - 10, clock);
+        }
+
+        /// <summary>
         /// After a frame, parks every falling object out of reach, puts the first of one kind on
         /// the pin, and presses Space.
         /// </summary>

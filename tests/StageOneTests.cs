@@ -12,8 +12,8 @@ namespace Ballbuster.Tests
             {
                 GameplayScreen stage = play.PlayGame();
                 GameObject pin = Play.Get<GameObject>(stage, "flyingninja");
+                Play.AtStart(stage, 3, 80);
                 float time = Play.Get<float>(stage, "time");
-                Assert.InRange(time, 70f, 80f);
 
                 for (int i = 0; i < 100; i++)
                     play.Press(Keys.W, Keys.D);

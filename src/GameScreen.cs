@@ -39,7 +39,7 @@ namespace Ballbuster
         /// <summary>
         /// Set by ExitScreen: the screen transitions off, then removes itself.
         /// </summary>
-        public bool IsExiting { get; protected internal set; }
+        public bool IsExiting { get; private set; }
 
         /// <summary>
         /// True while the screen is on and no other screen has the focus.
@@ -135,14 +135,11 @@ namespace Ballbuster
         #endregion
 
         /// <summary>
-        /// Transitions the screen off and then removes it; at once if it has no off time.
+        /// Transitions the screen off; it removes itself once it is off.
         /// </summary>
         public void ExitScreen()
         {
-            if (TransitionOffTime == TimeSpan.Zero)
-                ScreenManager.RemoveScreen(this);
-            else
-                IsExiting = true;
+            IsExiting = true;
         }
     }
 }

@@ -131,7 +131,6 @@ namespace Ballbuster
         {
             screen.ControllingPlayer = controllingPlayer;
             screen.ScreenManager = this;
-            screen.IsExiting = false;
 
             if (isInitialized)
                 screen.LoadContent();

@@ -28,7 +28,8 @@ namespace Ballbuster.Tests
             using (Play play = new Play())
             {
                 play.OnTop<MainMenuScreen>();
-                play.Choose(3);
+                play.Press(Keys.Up);
+                play.Press(Keys.Enter);
                 MessageBoxScreen box = play.OnTop<MessageBoxScreen>();
                 Assert.StartsWith("Are you sure you want to exit this game?",
                                   Play.Get<string>(box, "message"));

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
@@ -44,20 +45,9 @@ namespace Ballbuster
         public bool IsNewKeyPress(Keys key, PlayerIndex? controllingPlayer,
                                   out PlayerIndex playerIndex)
         {
-            if (controllingPlayer.HasValue)
-            {
-                playerIndex = controllingPlayer.Value;
-
-                int i = (int)playerIndex;
-
-                return CurrentKeyboardStates[i].IsKeyDown(key) &&
-                       LastKeyboardStates[i].IsKeyUp(key);
-            }
-
-            return IsNewKeyPress(key, PlayerIndex.One, out playerIndex) ||
-                   IsNewKeyPress(key, PlayerIndex.Two, out playerIndex) ||
-                   IsNewKeyPress(key, PlayerIndex.Three, out playerIndex) ||
-                   IsNewKeyPress(key, PlayerIndex.Four, out playerIndex);
+            return IsNewPress(i => CurrentKeyboardStates[i].IsKeyDown(key) &&
+                                   LastKeyboardStates[i].IsKeyUp(key),
+                              controllingPlayer, out playerIndex);
         }
 
         /// <summary>
@@ -66,20 +56,28 @@ namespace Ballbuster
         public bool IsNewButtonPress(Buttons button, PlayerIndex? controllingPlayer,
                                      out PlayerIndex playerIndex)
         {
+            return IsNewPress(i => CurrentGamePadStates[i].IsButtonDown(button) &&
+                                   LastGamePadStates[i].IsButtonUp(button),
+                              controllingPlayer, out playerIndex);
+        }
+
+        bool IsNewPress(Func<int, bool> pressed, PlayerIndex? controllingPlayer,
+                        out PlayerIndex playerIndex)
+        {
             if (controllingPlayer.HasValue)
             {
                 playerIndex = controllingPlayer.Value;
-
-                int i = (int)playerIndex;
-
-                return CurrentGamePadStates[i].IsButtonDown(button) &&
-                       LastGamePadStates[i].IsButtonUp(button);
+                return pressed((int)playerIndex);
             }
 
-            return IsNewButtonPress(button, PlayerIndex.One, out playerIndex) ||
-                   IsNewButtonPress(button, PlayerIndex.Two, out playerIndex) ||
-                   IsNewButtonPress(button, PlayerIndex.Three, out playerIndex) ||
-                   IsNewButtonPress(button, PlayerIndex.Four, out playerIndex);
+            for (playerIndex = PlayerIndex.One; (int)playerIndex < MaxInputs; playerIndex++)
+            {
+                if (pressed((int)playerIndex))
+                    return true;
+            }
+
+            playerIndex = PlayerIndex.One;
+            return false;
         }
 
         /// <summary>

@@ -24,14 +24,14 @@ namespace Ballbuster
         /// <summary>
         /// 0 when the screen is fully shown, 1 when it has transitioned fully off.
         /// </summary>
-        public float TransitionPosition { get; protected set; } = 1;
+        float transitionPosition = 1;
 
         /// <summary>
         /// 255 when the screen is fully shown, 0 when it is fully off.
         /// </summary>
         public byte TransitionAlpha
         {
-            get { return (byte)(255 - TransitionPosition * 255); }
+            get { return (byte)(255 - transitionPosition * 255); }
         }
 
         public ScreenState ScreenState { get; protected set; } = ScreenState.TransitionOn;
@@ -113,12 +113,12 @@ namespace Ballbuster
             if (time > TimeSpan.Zero)
                 delta = (float)(gameTime.ElapsedGameTime.TotalMilliseconds / time.TotalMilliseconds);
 
-            TransitionPosition += delta * direction;
+            transitionPosition += delta * direction;
 
-            if ((direction < 0 && TransitionPosition <= 0) ||
-                (direction > 0 && TransitionPosition >= 1))
+            if ((direction < 0 && transitionPosition <= 0) ||
+                (direction > 0 && transitionPosition >= 1))
             {
-                TransitionPosition = MathHelper.Clamp(TransitionPosition, 0, 1);
+                transitionPosition = MathHelper.Clamp(transitionPosition, 0, 1);
                 return false;
             }
 

@@ -50,7 +50,7 @@ namespace Ballbuster
 
         GameObject flyingninja = new GameObject();
         int lives = 7;
-        int stage = 3;
+        int stage = 5;
         float time = 250;
         ContentManager Content;
         AudioEngine engine;
@@ -83,8 +83,8 @@ namespace Ballbuster
       
         #region Initialization
         /// <summary>
-        /// The audio engine and banks are created once per screen object. UnloadContent does not
-        /// release them.
+        /// The audio engine and banks are created once per screen object. UnloadContent disposes
+        /// them.
         /// </summary>
         public GameplayScreenStage5()
         {
@@ -156,6 +156,9 @@ namespace Ballbuster
             // Unloads every asset this screen's ContentManager loaded, including the shared
             // models.
             Content.Unload();
+            soundBank.Dispose();
+            waveBank.Dispose();
+            engine.Dispose();
         }
 
         #endregion
@@ -194,7 +197,7 @@ namespace Ballbuster
 
                 // Lives start at 7 and each cloud hit removes one, so the seventh cloud hit
                 // triggers the retry screens.
-                if (lives <= 0)
+                else if (lives <= 0)
                 {
                     ScreenManager.AddScreen(new BackgroundScreentrans(), ControllingPlayer);
                     ScreenManager.AddScreen(new PauseMenuScreenRetry(), ControllingPlayer);
@@ -493,6 +496,8 @@ namespace Ballbuster
             spriteBatch.Draw(back, rect, Color.White);
 
             spriteBatch.End();
+            // SpriteBatch turns the depth test off; the models need it back on.
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             
 
@@ -573,6 +578,7 @@ namespace Ballbuster
 
             #region Draw Ninja
             // The pin is drawn last, after the HUD text.
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             foreach (ModelMesh mesh in flyingninja.model.Meshes)
             {
                 foreach (BasicEffect effect in mesh.Effects)

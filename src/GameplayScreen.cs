@@ -110,7 +110,7 @@ namespace Ballbuster
         public GameplayScreen()
         {
             // Audio is built from the XACT project files at fixed paths rather than through the
-            // ContentManager, so UnloadContent does not release it.
+            // ContentManager, so UnloadContent disposes it itself.
             TransitionOnTime = TimeSpan.FromSeconds(1.5);
             TransitionOffTime = TimeSpan.FromSeconds(0.5);
             engine = new AudioEngine(@"Content/Audio/songs.xgs");
@@ -176,6 +176,9 @@ namespace Ballbuster
         public override void UnloadContent()
         {
             Content.Unload();
+            soundBank.Dispose();
+            waveBank.Dispose();
+            engine.Dispose();
         }
 
 
@@ -241,7 +244,7 @@ namespace Ballbuster
                 }
 
                 // Running out of lives leads to the retry screen even while time remains.
-                if (lives <= 0)
+                else if (lives <= 0)
                 {
                     ScreenManager.AddScreen(new BackgroundScreentrans(), ControllingPlayer);
                     ScreenManager.AddScreen(new PauseMenuScreenRetry(), ControllingPlayer);
@@ -489,6 +492,8 @@ namespace Ballbuster
             // The background is drawn before the models so they render on top of it.
             spriteBatch.Draw(back, viewportRect, Color.White);
             spriteBatch.End();
+            // SpriteBatch turns the depth test off; the models need it back on.
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             // Draw the enemy swordsmen  
             foreach (GameObject enemySwordsman in enemySwordsmen)
             {
@@ -535,6 +540,7 @@ namespace Ballbuster
             spriteBatch.End();
 
 
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             // Draw the model. A model can have multiple meshes, so loop.  
             foreach (ModelMesh mesh in flyingninja.model.Meshes)
             {

@@ -180,6 +180,9 @@ namespace Ballbuster
         public override void UnloadContent()
         {
             Content.Unload();
+            soundBank.Dispose();
+            waveBank.Dispose();
+            engine.Dispose();
         }
 
 
@@ -228,9 +231,8 @@ namespace Ballbuster
                     
                     
 
-                    // This is checked separately from the timer, so both can add screens in the
-                    // same update.
-                    if (lives <= 0)
+                    // Checked only while time remains, so one update adds one pair of end screens.
+                    else if (lives <= 0)
                     {
                         ScreenManager.AddScreen(new BackgroundScreentrans(), ControllingPlayer);
                         ScreenManager.AddScreen(new PauseMenuScreenRetry2(), ControllingPlayer);
@@ -556,6 +558,8 @@ namespace Ballbuster
             spriteBatch.Draw(back, bounds, Color.White);
 
             spriteBatch.End();
+            // SpriteBatch turns the depth test off; the models need it back on.
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             foreach (GameObject s in enemySwordsmen)
             {
                 if (s.alive)
@@ -601,6 +605,7 @@ namespace Ballbuster
             spriteBatch.DrawString(font, time.ToString(), new Vector2(bounds.Right - 200, timeDrawPoint.Y + 25), Color.Yellow);
             spriteBatch.End();
             
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             foreach (ModelMesh mesh in flyingninja.model.Meshes)
             {
                 // This is where the mesh orientation is set, as well 

@@ -222,6 +222,9 @@ namespace Ballbuster
         {
             // This releases every asset loaded through this screen's own content manager.
             Content.Unload();
+            soundBank.Dispose();
+            waveBank.Dispose();
+            engine.Dispose();
         }
 
 
@@ -261,7 +264,7 @@ namespace Ballbuster
                 }
 
                 // This uses <= because a purple bomb removes 2 lives, so 1 life can drop to -1.
-                if (lives <= 0)
+                else if (lives <= 0)
                 {
                     ScreenManager.AddScreen(new BackgroundScreentrans(), ControllingPlayer);
                     ScreenManager.AddScreen(new PauseMenuScreenRetry3(), ControllingPlayer);
@@ -653,6 +656,8 @@ namespace Ballbuster
 
            
             spriteBatch.End();
+            // SpriteBatch turns the depth test off; the models need it back on.
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             
 
@@ -732,6 +737,7 @@ namespace Ballbuster
             spriteBatch.DrawString(font, time.ToString(), new Vector2(fullscreen.Right - 200, timeDrawPoint.Y + 25), Color.Yellow);
             spriteBatch.End();
         
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             // Draw the sprite model using BasicEffect.
             foreach (ModelMesh mesh in flyingninja.model.Meshes)
             {

@@ -190,6 +190,9 @@ namespace Ballbuster
         public override void UnloadContent()
         {
             Content.Unload();
+            soundBank.Dispose();
+            waveBank.Dispose();
+            engine.Dispose();
         }
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
@@ -205,9 +208,8 @@ namespace Ballbuster
                     time -= (float)gameTime.ElapsedGameTime.TotalSeconds;
                 }
 
-                // Nothing stops the timer or clears this condition once it holds, so every later
-                // active frame adds another pair of end screens; the same holds for the lives
-                // check below.
+                // Nothing stops the timer once this holds; the end menu added here takes the
+                // focus, and the lives check below runs only while time remains.
                 if (time <= 0)
                 {
                     // 4000 points is the threshold between the congratulation screen and the retry
@@ -226,7 +228,7 @@ namespace Ballbuster
 
                 // Purple bombs take 2 lives, so lives can go below zero; the check uses <= for
                 // that reason.
-                if (lives <= 0)
+                else if (lives <= 0)
                 {
                     ScreenManager.AddScreen(new BackgroundScreentrans(), ControllingPlayer);
                     ScreenManager.AddScreen(new PauseMenuScreenRetry4(), ControllingPlayer);
@@ -702,6 +704,8 @@ namespace Ballbuster
             spriteBatch.Begin();
             spriteBatch.Draw(back, viewportRect, Color.White);
             spriteBatch.End();
+            // SpriteBatch turns the depth test off; the models need it back on.
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             foreach (GameObject swordsman in enemySwordsmen)
             {
@@ -778,6 +782,7 @@ namespace Ballbuster
             spriteBatch.DrawString(font, time.ToString(), new Vector2(viewportRect.Right - 200, timeDrawPoint.Y + 25), Color.Yellow);
             spriteBatch.End();
 
+            ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             foreach (ModelMesh mesh in flyingninja.model.Meshes)
             {
                 foreach (BasicEffect effects in mesh.Effects)

@@ -31,6 +31,10 @@ namespace Ballbuster
 
         void PlayGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
+            // This page, its backdrop and the menu under them leave, so screens do not pile up.
+            foreach (GameScreen screen in ScreenManager.GetScreens())
+                screen.ExitScreen();
+
             // The background screen is added before the menu so that the menu sits above it.
             ScreenManager.AddScreen(new BackgroundScreen(), e.PlayerIndex);
 
@@ -51,6 +55,8 @@ namespace Ballbuster
 
         void ConfirmExitMessageBoxAccepted(object sender, PlayerIndexEventArgs e)
         {
+            foreach (GameScreen screen in ScreenManager.GetScreens())
+                screen.ExitScreen();
 
             // This uses ControllingPlayer rather than the player who accepted the message box.
             ScreenManager.AddScreen(new BackgroundScreen(), ControllingPlayer);

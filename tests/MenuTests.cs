@@ -61,7 +61,8 @@ namespace Ballbuster.Tests
 
                 play.Press(Keys.Enter);
                 play.OnTop<MainMenuScreen>();
-                Assert.IsType<BackgroundScreen>(play.Screens[play.Screens.Length - 2]);
+                play.Until(() => play.Screens.Length == 2);
+                Assert.IsType<BackgroundScreen>(play.Screens[0]);
 
                 play.Choose(entry);
                 play.Until(() => play.Top.GetType() == page && play.Top.IsActive);
@@ -69,6 +70,7 @@ namespace Ballbuster.Tests
                 play.OnTop<MessageBoxScreen>();
                 play.Press(Keys.Enter);
                 play.OnTop<MainMenuScreen>();
+                play.Until(() => play.Screens.Length == 2);
             }
         }
     }

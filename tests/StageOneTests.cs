@@ -1,3 +1,4 @@
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -26,6 +27,7 @@ namespace Ballbuster.Tests
                 Assert.Equal(-140f, pin.position.X);
                 Assert.Equal(-80f, pin.position.Y);
                 Assert.True(Play.Get<float>(stage, "time") < time);
+                Assert.Same(DepthStencilState.Default, play.Game.GraphicsDevice.DepthStencilState);
 
                 play.Hit(stage, "enemySwordsmen");
                 Assert.Equal(10, Play.Get<int>(stage, "score"));

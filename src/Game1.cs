@@ -48,7 +48,7 @@ namespace Ballbuster
         /// </summary>
         const int numEnemys = 28;
 
-        GameObject flyingninja = new GameObject();
+        GameObject pin = new GameObject();
         int lives = 7;
         int stage = 5;
         float time = 250;
@@ -111,10 +111,10 @@ namespace Ballbuster
             font = Content.Load<SpriteFont>("font");
             back = Content.Load<Texture2D>("background");
             font = Content.Load<SpriteFont>("font");
-            flyingninja.model = Content.Load<Model>("pin");
-            flyingninja.position.X = 0;
-            flyingninja.position.Y = 0f;
-            flyingninja.position.Z = 0f;
+            pin.model = Content.Load<Model>("pin");
+            pin.position.X = 0;
+            pin.position.Y = 0f;
+            pin.position.Z = 0f;
 
 
             enemySwordsmen = new GameObject[numEnemys];
@@ -205,12 +205,12 @@ namespace Ballbuster
 
                 #region Keyboard Updates
 
-                //Restrict flying ninja movment within bounderies
-                if (flyingninja.position.X <= -140) flyingninja.position.X = -140f;
-                if (flyingninja.position.X >= 80) flyingninja.position.X = 80f;
+                //Restrict pin movment within bounderies
+                if (pin.position.X <= -140) pin.position.X = -140f;
+                if (pin.position.X >= 80) pin.position.X = 80f;
 
-                if (flyingninja.position.Y <= -100) flyingninja.position.Y = -100f;
-                if (flyingninja.position.Y >= 80) flyingninja.position.Y = 80f;
+                if (pin.position.Y <= -100) pin.position.Y = -100f;
+                if (pin.position.Y >= 80) pin.position.Y = 80f;
                 #endregion
                 
                 UpdateBombs();
@@ -252,16 +252,16 @@ namespace Ballbuster
             if (keyboardState.IsKeyDown(Keys.W) ||
                  gamePadState.IsButtonDown(Buttons.LeftThumbstickUp))
             {
-                //Move Ninja Up
-                flyingninja.position.Y += 2;      
+                //Move Pin Up
+                pin.position.Y += 2;      
 
             }
             
             if (keyboardState.IsKeyDown(Keys.S) || 
                 gamePadState.IsButtonDown(Buttons.LeftThumbstickDown))
             {
-                //Move Ninja down
-                flyingninja.position.Y -= 2;
+                //Move Pin down
+                pin.position.Y -= 2;
                 
                 
             }
@@ -269,15 +269,15 @@ namespace Ballbuster
             if (keyboardState.IsKeyDown(Keys.A) || 
                 gamePadState.IsButtonDown(Buttons.LeftThumbstickLeft))
             {
-                //Move Ninja left
-                flyingninja.position.X-=2;      
+                //Move Pin left
+                pin.position.X-=2;      
             }
             
             if (keyboardState.IsKeyDown(Keys.D) || 
                 gamePadState.IsButtonDown(Buttons.LeftThumbstickRight))
             {
-                //Move Ninja Right
-                flyingninja.position.X+=2;        
+                //Move Pin Right
+                pin.position.X+=2;        
                 
             }
 
@@ -286,8 +286,8 @@ namespace Ballbuster
             if (keyboardState.IsKeyDown(Keys.Space) || 
                 gamePadState.IsButtonDown(Buttons.A))
             {
-                 collision(flyingninja);
-                 collisionBomb(flyingninja);
+                 collision(pin);
+                 collisionBomb(pin);
 
             }
 
@@ -397,13 +397,13 @@ namespace Ballbuster
         /*Collison method to check when the ball touches the enemy, It works by creating an 
          * imagery scaled sphere around the ball and the enemy, and checking to see if the two points intersect 
          * */
-        private void collision(GameObject flyingninja)
+        private void collision(GameObject pin)
         {
             // Only the first mesh's bounding sphere is used. The pin's radius is its scale as is,
             // not the mesh radius times scale.
-            BoundingSphere fSphere = flyingninja.model.Meshes[0].BoundingSphere;
-            fSphere.Center = flyingninja.position;
-            fSphere.Radius = flyingninja.scale;
+            BoundingSphere fSphere = pin.model.Meshes[0].BoundingSphere;
+            fSphere.Center = pin.position;
+            fSphere.Radius = pin.scale;
 
             foreach (GameObject i in enemySwordsmen)
             {
@@ -437,11 +437,11 @@ namespace Ballbuster
         /*Collison method to check when the ball touches the enemy, It works by creating an 
          * imagery scaled sphere around the ball and the enemy, and checking to see if the two points intersect 
          * */
-        private void collisionBomb(GameObject flyingninja)
+        private void collisionBomb(GameObject pin)
         {
-            BoundingSphere fSphere = flyingninja.model.Meshes[0].BoundingSphere;
-            fSphere.Center = flyingninja.position;
-            fSphere.Radius = flyingninja.scale;
+            BoundingSphere fSphere = pin.model.Meshes[0].BoundingSphere;
+            fSphere.Center = pin.position;
+            fSphere.Radius = pin.scale;
 
             foreach (GameObject i in bombs)
             {
@@ -576,10 +576,10 @@ namespace Ballbuster
           
 
 
-            #region Draw Ninja
+            #region Draw Pin
             // The pin is drawn last, after the HUD text.
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-            foreach (ModelMesh mesh in flyingninja.model.Meshes)
+            foreach (ModelMesh mesh in pin.model.Meshes)
             {
                 foreach (BasicEffect effect in mesh.Effects)
                 {
@@ -589,9 +589,9 @@ namespace Ballbuster
                     // scaled. Here yaw comes from rotation.X and pitch from rotation.Y, while
                     // DrawGameObject takes yaw from rotation.Y.
                     effect.World =  Matrix.CreateRotationY(MathHelper.Pi) *
-                                    Matrix.CreateFromYawPitchRoll(flyingninja.rotation.X,
-                                    flyingninja.rotation.Y, flyingninja.rotation.Z) *
-                                    Matrix.CreateTranslation(flyingninja.position);                  
+                                    Matrix.CreateFromYawPitchRoll(pin.rotation.X,
+                                    pin.rotation.Y, pin.rotation.Z) *
+                                    Matrix.CreateTranslation(pin.position);                  
                     effect.EnableDefaultLighting();
                     // Overrides the model's own colour every frame, so the pin always draws
                     // yellow.

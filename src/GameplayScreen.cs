@@ -26,7 +26,7 @@ namespace Ballbuster
         #region Fields
 
         // All about the new object  
-        GameObject flyingninja = new GameObject();
+        GameObject pin = new GameObject();
         GameObject[] enemySwordsmen;
 
         const int numEnemys = 10;
@@ -136,12 +136,12 @@ namespace Ballbuster
             back = Content.Load<Texture2D>("background");
             
             font = Content.Load<SpriteFont>("font");
-            flyingninja.model = Content.Load<Model>("pin");
-            flyingninja.position.X = 0;
-            flyingninja.position.Y = 0;
-            flyingninja.position.Z = 0;
+            pin.model = Content.Load<Model>("pin");
+            pin.position.X = 0;
+            pin.position.Y = 0;
+            pin.position.Z = 0;
             // This is a pitch of 5 radians, because Draw passes rotation.Y as the pitch argument.
-            flyingninja.rotation.Y = 5;
+            pin.rotation.Y = 5;
             // ...and the enemy swordsmen  
             enemySwordsmen = new GameObject[numEnemys];
             for (int i = 0; i < numEnemys; i++)
@@ -205,26 +205,26 @@ namespace Ballbuster
                 {
                     time -= (float)gameTime.ElapsedGameTime.TotalSeconds;
                 }
-                // Keep the Flyingninja within bounds  
+                // Keep the pin within bounds  
 
-                if (flyingninja.position.X <= -140)
+                if (pin.position.X <= -140)
                 {
-                    flyingninja.position.X = -140;
+                    pin.position.X = -140;
                 }
 
-                if (flyingninja.position.X >= 80)
+                if (pin.position.X >= 80)
                 {
-                    flyingninja.position.X = 80;
+                    pin.position.X = 80;
                 }
 
-                if (flyingninja.position.Y <= -80)
+                if (pin.position.Y <= -80)
                 {
-                    flyingninja.position.Y = -80;
+                    pin.position.Y = -80;
                 }
 
-                if (flyingninja.position.Y >= 80)
+                if (pin.position.Y >= 80)
                 {
-                    flyingninja.position.Y = 80;
+                    pin.position.Y = 80;
                 }
 
                 // The round ends at zero time. 1000 points, which is 100 balloons at 10 each with
@@ -293,33 +293,33 @@ namespace Ballbuster
             }
             else
             {
-                // Otherwise move the Flyingninja based on input  
+                // Otherwise move the pin based on input  
                 if (keyboardState.IsKeyDown(Keys.W) || gamePadState.IsButtonDown(Buttons.DPadUp))
                 {
-                    flyingninja.position.Y += 2;
+                    pin.position.Y += 2;
                 }
 
                 if (keyboardState.IsKeyDown(Keys.S) || gamePadState.IsButtonDown(Buttons.DPadDown))
                 {
-                    flyingninja.position.Y -= 2;
+                    pin.position.Y -= 2;
                 }
 
                 if (keyboardState.IsKeyDown(Keys.A) || gamePadState.IsButtonDown(Buttons.DPadLeft))
                 {
-                    flyingninja.position.X -= 2;
+                    pin.position.X -= 2;
                 }
 
                 if (keyboardState.IsKeyDown(Keys.D) || gamePadState.IsButtonDown(Buttons.DPadRight))
                 {
-                    flyingninja.position.X += 2;
+                    pin.position.X += 2;
                 }
 
                 // Hits are only checked while Space or pad A is held. A held button checks on
                 // every input pass.
                 if (keyboardState.IsKeyDown(Keys.Space) || gamePadState.IsButtonDown(Buttons.A))
                 {
-                    collision(flyingninja);
-                    collisionBomb(flyingninja);
+                    collision(pin);
+                    collisionBomb(pin);
                 }
             }
             // Update the camera  
@@ -414,13 +414,13 @@ namespace Ballbuster
 
         }
 
-        private void collision(GameObject flyingninja)
+        private void collision(GameObject pin)
         {
             // Only the first mesh's bound is used. The pin's radius is taken directly from its
             // scale, while the target's mesh radius is multiplied by its scale.
-            BoundingSphere bsShip = flyingninja.model.Meshes[0].BoundingSphere;
-            bsShip.Center = flyingninja.position;
-            bsShip.Radius = flyingninja.scale;
+            BoundingSphere bsShip = pin.model.Meshes[0].BoundingSphere;
+            bsShip.Center = pin.position;
+            bsShip.Radius = pin.scale;
 
             foreach (GameObject enemySw in enemySwordsmen)
             {
@@ -446,11 +446,11 @@ namespace Ballbuster
             }
 
         }
-        private void collisionBomb(GameObject flyingninja)
+        private void collisionBomb(GameObject pin)
         {
-            BoundingSphere bsShip = flyingninja.model.Meshes[0].BoundingSphere;
-            bsShip.Center = flyingninja.position;
-            bsShip.Radius = flyingninja.scale;
+            BoundingSphere bsShip = pin.model.Meshes[0].BoundingSphere;
+            bsShip.Center = pin.position;
+            bsShip.Radius = pin.scale;
 
             foreach (GameObject bomb in bombs)
             {
@@ -542,7 +542,7 @@ namespace Ballbuster
 
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             // Draw the model. A model can have multiple meshes, so loop.  
-            foreach (ModelMesh mesh in flyingninja.model.Meshes)
+            foreach (ModelMesh mesh in pin.model.Meshes)
             {
                 // This is where the mesh orientation is set, as well as our camera and projection.  
                 foreach (BasicEffect effect in mesh.Effects)
@@ -555,9 +555,9 @@ namespace Ballbuster
                     // moved into place.
                     effect.World =
                        Matrix.CreateRotationY(MathHelper.Pi) *
-                       Matrix.CreateFromYawPitchRoll(flyingninja.rotation.X,
-                       flyingninja.rotation.Y, flyingninja.rotation.Z) *
-                       Matrix.CreateTranslation(flyingninja.position);
+                       Matrix.CreateFromYawPitchRoll(pin.rotation.X,
+                       pin.rotation.Y, pin.rotation.Z) *
+                       Matrix.CreateTranslation(pin.position);
                     effect.EnableDefaultLighting();
                     // Tint the pin yellow.  
                     effect.DiffuseColor = Color.Yellow.ToVector3();

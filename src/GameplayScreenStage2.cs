@@ -38,7 +38,7 @@ namespace Ballbuster
         /// scoring.
         /// </summary>
         const int numEnemys = 20;
-        GameObject flyingninja = new GameObject();
+        GameObject pin = new GameObject();
         int lives = 5;
         int stage = 2;
         /// <summary>
@@ -131,12 +131,12 @@ namespace Ballbuster
            
 
             // Load the player resources
-            flyingninja.model = Content.Load<Model>("pin");
-            flyingninja.position.X = 0;
-            flyingninja.position.Y = 0;
-            flyingninja.position.Z = 0;
+            pin.model = Content.Load<Model>("pin");
+            pin.position.X = 0;
+            pin.position.Y = 0;
+            pin.position.Z = 0;
             // The pin's rotation.Y goes into the pitch slot of its world matrix in Draw.
-            flyingninja.rotation.Y = 5;
+            pin.rotation.Y = 5;
 
             // Load the enemy resources
             enemySwordsmen = new GameObject[numEnemys];
@@ -239,18 +239,18 @@ namespace Ballbuster
                     }
                     // The pin is kept within X -140..80 and Y -100..80. That is 20 units past the
                     // balloon spawn X range on each side.
-                    if (flyingninja.position.X <= -140)
+                    if (pin.position.X <= -140)
 
-                        flyingninja.position.X = -140;
-                    if (flyingninja.position.X >= 80)
+                        pin.position.X = -140;
+                    if (pin.position.X >= 80)
 
-                        flyingninja.position.X = 80;
-                    if (flyingninja.position.Y <= -100)
+                        pin.position.X = 80;
+                    if (pin.position.Y <= -100)
 
-                        flyingninja.position.Y = -100;
-                    if (flyingninja.position.Y >= 80)
+                        pin.position.Y = -100;
+                    if (pin.position.Y >= 80)
 
-                        flyingninja.position.Y = 80;                    
+                        pin.position.Y = 80;                    
 
                     UpdateBombs();
                     UpdateBombsPurple();
@@ -293,28 +293,28 @@ namespace Ballbuster
                     gamePadState.IsButtonDown(Buttons.LeftThumbstickUp))
                 {
                     // Movement is 2 units per input poll and is not scaled by elapsed time.
-                    flyingninja.position.Y += 2;
+                    pin.position.Y += 2;
                 }
 
 
                 if (keyboardState.IsKeyDown(Keys.S) ||
                     gamePadState.IsButtonDown(Buttons.LeftThumbstickDown))
                 {
-                    flyingninja.position.Y -= 2;
+                    pin.position.Y -= 2;
                 }
 
 
                 if (keyboardState.IsKeyDown(Keys.A) ||
                     gamePadState.IsButtonDown(Buttons.LeftThumbstickLeft))
                 {
-                    flyingninja.position.X -= 2;
+                    pin.position.X -= 2;
                 }
 
 
                 if (keyboardState.IsKeyDown(Keys.D) ||
                     gamePadState.IsButtonDown(Buttons.LeftThumbstickRight))
                 {
-                    flyingninja.position.X += 2;
+                    pin.position.X += 2;
                 }
 
                 //detect collision
@@ -322,11 +322,11 @@ namespace Ballbuster
                    gamePadState.IsButtonDown(Buttons.A))
                 {
                     //detect collision here
-                    collision(flyingninja);
+                    collision(pin);
                     // Collisions are only tested while Space or A is held, and on every poll while
                     // it stays down. One press can therefore hit several objects.
-                    collisionBomb(flyingninja);
-                    collisionBombPurple(flyingninja);
+                    collisionBomb(pin);
+                    collisionBombPurple(pin);
 
                 }
 
@@ -437,15 +437,15 @@ namespace Ballbuster
                 }
             }
         }
-        private void collision(GameObject flyingninja)
+        private void collision(GameObject pin)
         {
             // Only the first mesh's bounds are used. The pin's radius is set to its scale value
             // and not multiplied from the mesh radius, while the targets' radius is.
-            BoundingSphere sphere1 = flyingninja.model.Meshes[0].BoundingSphere;
+            BoundingSphere sphere1 = pin.model.Meshes[0].BoundingSphere;
             //transform from object space to world space
-            sphere1.Center = flyingninja.position;
+            sphere1.Center = pin.position;
             //scale by model scale
-            sphere1.Radius = flyingninja.scale;
+            sphere1.Radius = pin.scale;
 
             BoundingSphere model2sphere;
 
@@ -471,13 +471,13 @@ namespace Ballbuster
                 }
             }
         }
-        private void collisionBomb(GameObject flyingninja)
+        private void collisionBomb(GameObject pin)
         {
-            BoundingSphere sphere1 = flyingninja.model.Meshes[0].BoundingSphere;
+            BoundingSphere sphere1 = pin.model.Meshes[0].BoundingSphere;
             //transform from object space to world space
-            sphere1.Center = flyingninja.position;
+            sphere1.Center = pin.position;
             //scale by model scale
-            sphere1.Radius = flyingninja.scale;
+            sphere1.Radius = pin.scale;
 
             BoundingSphere model2sphere;
 
@@ -503,13 +503,13 @@ namespace Ballbuster
                 }
             }
         }
-        private void collisionBombPurple(GameObject flyingninja)
+        private void collisionBombPurple(GameObject pin)
         {
-            BoundingSphere sphere1 = flyingninja.model.Meshes[0].BoundingSphere;
+            BoundingSphere sphere1 = pin.model.Meshes[0].BoundingSphere;
             //transform from object space to world space
-            sphere1.Center = flyingninja.position;
+            sphere1.Center = pin.position;
             //scale by model scale
-            sphere1.Radius = flyingninja.scale;
+            sphere1.Radius = pin.scale;
 
             BoundingSphere model2sphere;
 
@@ -606,7 +606,7 @@ namespace Ballbuster
             spriteBatch.End();
             
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-            foreach (ModelMesh mesh in flyingninja.model.Meshes)
+            foreach (ModelMesh mesh in pin.model.Meshes)
             {
                 // This is where the mesh orientation is set, as well 
                 // as our camera and projection.
@@ -617,7 +617,7 @@ namespace Ballbuster
                     // The pin is turned by Pi about Y, then its rotation.X is used as yaw.
                     // DrawGameObject uses rotation.Y as yaw instead. The pin's scale is not
                     // applied.
-                    effect.World = Matrix.CreateRotationY(MathHelper.Pi) * Matrix.CreateFromYawPitchRoll(flyingninja.rotation.X, flyingninja.rotation.Y, flyingninja.rotation.Z) * Matrix.CreateTranslation(flyingninja.position);
+                    effect.World = Matrix.CreateRotationY(MathHelper.Pi) * Matrix.CreateFromYawPitchRoll(pin.rotation.X, pin.rotation.Y, pin.rotation.Z) * Matrix.CreateTranslation(pin.position);
                     effect.EnableDefaultLighting();
                     // Set every frame because the effect belongs to the loaded model.
                     effect.DiffuseColor = Color.Yellow.ToVector3();

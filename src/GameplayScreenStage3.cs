@@ -48,7 +48,7 @@ namespace Ballbuster
         //declare ypur variables up here:
        
         GameObject[] enemySwordsmen;
-        GameObject flyingninja = new GameObject();
+        GameObject pin = new GameObject();
         GameObject[] bombs;
         GameObject[] bombsPurple;
         GameObject[] bombsGreen;
@@ -164,12 +164,12 @@ namespace Ballbuster
             font = Content.Load<SpriteFont>("font");
             back = Content.Load<Texture2D>("background");
             font = Content.Load<SpriteFont>("font");
-            flyingninja.model = Content.Load<Model>("pin");
-            flyingninja.position.X = 0;
-            flyingninja.position.Y = 0;
-            flyingninja.position.Z = 0;
+            pin.model = Content.Load<Model>("pin");
+            pin.position.X = 0;
+            pin.position.Y = 0;
+            pin.position.Z = 0;
             // In Draw this value is passed as pitch, not yaw.
-            flyingninja.rotation.Y = 5.0f;
+            pin.rotation.Y = 5.0f;
 
 
             // Nothing is placed here. The first Update pass finds each object not alive and
@@ -271,24 +271,24 @@ namespace Ballbuster
                 }
                // This keeps the pin inside X -140..80 and Y -100..80 after HandleInput has moved
                // it.
-               if (flyingninja.position.X <= -140)
+               if (pin.position.X <= -140)
                 {
-                    flyingninja.position.X = -140;
+                    pin.position.X = -140;
                 }
 
-                if (flyingninja.position.X >= 80)
+                if (pin.position.X >= 80)
                 {
-                    flyingninja.position.X = 80;
+                    pin.position.X = 80;
                 }
 
-                if (flyingninja.position.Y <= -100)
+                if (pin.position.Y <= -100)
                 {
-                    flyingninja.position.Y = -100;
+                    pin.position.Y = -100;
                 }
 
-                if (flyingninja.position.Y >= 80)
+                if (pin.position.Y >= 80)
                 {
-                    flyingninja.position.Y = 80;
+                    pin.position.Y = 80;
                 }
                 //add your update logic here:
                 UpdateBombs();
@@ -339,26 +339,26 @@ namespace Ballbuster
                 if (keyboardState.IsKeyDown(Keys.W) || gamePadState.IsButtonDown(Buttons.LeftThumbstickUp))
                 {
                     //forward:
-                    flyingninja.position.Y += 2.0f;
+                    pin.position.Y += 2.0f;
                 }
 
                 if (keyboardState.IsKeyDown(Keys.S) || gamePadState.IsButtonDown(Buttons.LeftThumbstickDown))
                 {
                     //backwards:
-                    flyingninja.position.Y -= 2.0f;
+                    pin.position.Y -= 2.0f;
 
                 }
 
                 if (keyboardState.IsKeyDown(Keys.A) || gamePadState.IsButtonDown(Buttons.LeftThumbstickLeft))
                 {
                     //left:
-                    flyingninja.position.X -= 2.0f; 
+                    pin.position.X -= 2.0f; 
                 }
 
                 if (keyboardState.IsKeyDown(Keys.D) || gamePadState.IsButtonDown(Buttons.LeftThumbstickRight))
                 {
                     //right:
-                    flyingninja.position.X += 2.0f;
+                    pin.position.X += 2.0f;
                 }
 
                 // Hits are only tested while Space or A is held. Touching a balloon or a bomb
@@ -366,10 +366,10 @@ namespace Ballbuster
                 if (keyboardState.IsKeyDown(Keys.Space) || gamePadState.IsButtonDown(Buttons.A))
                 {
                     //if you're shooting - check for collision
-                    collision(flyingninja);
-                    collisionBomb(flyingninja);
-                    collisionBombPurple(flyingninja);
-                    collisionBombGreen(flyingninja);
+                    collision(pin);
+                    collisionBomb(pin);
+                    collisionBombPurple(pin);
+                    collisionBombGreen(pin);
                 }
                 //update camera
                 UpdateCamera();
@@ -480,17 +480,17 @@ namespace Ballbuster
             }
         }
 
-        void collision(GameObject flyingninja)
+        void collision(GameObject pin)
         {
-            //get collision bounding sphere of ninja
+            //get collision bounding sphere of pin
 
-            BoundingSphere ninjaSphere = flyingninja.model.Meshes[0].BoundingSphere;
+            BoundingSphere pinSphere = pin.model.Meshes[0].BoundingSphere;
             // Only the first mesh's sphere is used, so each model needs at least one mesh.
-            ninjaSphere.Center = flyingninja.position;
+            pinSphere.Center = pin.position;
             //the meshes bounding sphere is the same size as the model
             //need to scale it according to the gameObject class scale
 
-            ninjaSphere.Radius = flyingninja.scale;
+            pinSphere.Radius = pin.scale;
 
             //loop through all enemies. if alive - find collision
 
@@ -507,7 +507,7 @@ namespace Ballbuster
 
                     // Every live balloon touching the pin pops in the same pass, and each one adds
                     // 20.
-                    if (ninjaSphere.Intersects(enemySphere))
+                    if (pinSphere.Intersects(enemySphere))
                     {
                         score += 20;
 
@@ -523,16 +523,16 @@ namespace Ballbuster
             }
         }
 
-        void collisionBomb(GameObject flyingninja)
+        void collisionBomb(GameObject pin)
         {
-            //get collision bounding sphere of ninja
+            //get collision bounding sphere of pin
 
-            BoundingSphere ninjaSphere = flyingninja.model.Meshes[0].BoundingSphere;
-            ninjaSphere.Center = flyingninja.position;
+            BoundingSphere pinSphere = pin.model.Meshes[0].BoundingSphere;
+            pinSphere.Center = pin.position;
             //the meshes bounding sphere is the same size as the model
             //need to scale it according to the gameObject class scale
 
-            ninjaSphere.Radius = flyingninja.scale;
+            pinSphere.Radius = pin.scale;
 
             //loop through all enemies. if alive - find collision
 
@@ -545,7 +545,7 @@ namespace Ballbuster
                     enemySphere.Center = enemy.position;
                     enemySphere.Radius *= enemy.scale;
 
-                    if (ninjaSphere.Intersects(enemySphere))
+                    if (pinSphere.Intersects(enemySphere))
                     {
                         // The score has no floor and can go negative.
                         score -= 10;
@@ -560,16 +560,16 @@ namespace Ballbuster
             }
         }
 
-        void collisionBombGreen(GameObject flyingninja)
+        void collisionBombGreen(GameObject pin)
         {
-            //get collision bounding sphere of ninja
+            //get collision bounding sphere of pin
 
-            BoundingSphere ninjaSphere = flyingninja.model.Meshes[0].BoundingSphere;
-            ninjaSphere.Center = flyingninja.position;
+            BoundingSphere pinSphere = pin.model.Meshes[0].BoundingSphere;
+            pinSphere.Center = pin.position;
             //the meshes bounding sphere is the same size as the model
             //need to scale it according to the gameObject class scale
 
-            ninjaSphere.Radius = flyingninja.scale;
+            pinSphere.Radius = pin.scale;
 
             //loop through all enemies. if alive - find collision
 
@@ -582,7 +582,7 @@ namespace Ballbuster
                     enemySphere.Center = enemy.position;
                     enemySphere.Radius *= enemy.scale;
 
-                    if (ninjaSphere.Intersects(enemySphere))
+                    if (pinSphere.Intersects(enemySphere))
                     {
                         // Lives have no cap, so a green bomb can raise them above the starting 5.
                         score += 30;
@@ -600,16 +600,16 @@ namespace Ballbuster
         }
 
 
-        void collisionBombPurple(GameObject flyingninja)
+        void collisionBombPurple(GameObject pin)
         {
-            //get collision bounding sphere of ninja
+            //get collision bounding sphere of pin
 
-            BoundingSphere ninjaSphere = flyingninja.model.Meshes[0].BoundingSphere;
-            ninjaSphere.Center = flyingninja.position;
+            BoundingSphere pinSphere = pin.model.Meshes[0].BoundingSphere;
+            pinSphere.Center = pin.position;
             //the meshes bounding sphere is the same size as the model
             //need to scale it according to the gameObject class scale
 
-            ninjaSphere.Radius = flyingninja.scale;
+            pinSphere.Radius = pin.scale;
 
             //loop through all enemies. if alive - find collision
 
@@ -622,7 +622,7 @@ namespace Ballbuster
                     enemySphere.Center = enemy.position;
                     enemySphere.Radius *= enemy.scale;
 
-                    if (ninjaSphere.Intersects(enemySphere))
+                    if (pinSphere.Intersects(enemySphere))
                     {
                         score -= 10;
                         lives -= 2;
@@ -739,7 +739,7 @@ namespace Ballbuster
         
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             // Draw the sprite model using BasicEffect.
-            foreach (ModelMesh mesh in flyingninja.model.Meshes)
+            foreach (ModelMesh mesh in pin.model.Meshes)
             {
                 foreach (BasicEffect effect in mesh.Effects)
                 {
@@ -751,10 +751,10 @@ namespace Ballbuster
                     // rotation.Y and rolled by rotation.Z, then moved. No scale is applied, unlike
                     // DrawGameObject.
                     effect.World = Matrix.CreateRotationY(MathHelper.Pi)*Matrix.CreateFromYawPitchRoll(
-                                    flyingninja.rotation.X,
-                                    flyingninja.rotation.Y,
-                                    flyingninja.rotation.Z)*
-                                    Matrix.CreateTranslation(flyingninja.position);
+                                    pin.rotation.X,
+                                    pin.rotation.Y,
+                                    pin.rotation.Z)*
+                                    Matrix.CreateTranslation(pin.position);
 
                     effect.EnableDefaultLighting();
                     // The model's effects keep their settings between draws. This tint and the

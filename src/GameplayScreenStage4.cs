@@ -51,7 +51,7 @@ namespace Ballbuster
                 .1f, 5000000000f);
         }
 
-        GameObject flyingninja = new GameObject();
+        GameObject pin = new GameObject();
 
         GameObject[] enemySwordsmen;
         GameObject[] bombs;
@@ -128,12 +128,12 @@ namespace Ballbuster
 
             font = Content.Load<SpriteFont>("font");
 
-            flyingninja.model = Content.Load<Model>("pin");
-            flyingninja.position.X = 0;
-            flyingninja.position.Y = 0;
-            flyingninja.position.Z = 0;
+            pin.model = Content.Load<Model>("pin");
+            pin.position.X = 0;
+            pin.position.Y = 0;
+            pin.position.Z = 0;
 
-            flyingninja.rotation.Y = 5f;
+            pin.rotation.Y = 5f;
 
             enemySwordsmen = new GameObject[numEnemys];
             for (int i = 0; i < numEnemys; i++)
@@ -237,24 +237,24 @@ namespace Ballbuster
                 // Clamps the pin to the play area X in [-140, 80] and Y in [-100, 80]; HandleInput
                 // moves it 2 units per press frame without limits, so this step keeps it on
                 // screen.
-                if (flyingninja.position.X <= -140)
+                if (pin.position.X <= -140)
                 {
-                    flyingninja.position.X = -140;
+                    pin.position.X = -140;
                 }
 
-                if (flyingninja.position.X >= 80)
+                if (pin.position.X >= 80)
                 {
-                    flyingninja.position.X = 80;
+                    pin.position.X = 80;
                 }
 
-                if (flyingninja.position.Y <= -100)
+                if (pin.position.Y <= -100)
                 {
-                    flyingninja.position.Y = -100;
+                    pin.position.Y = -100;
                 }
 
-                if (flyingninja.position.Y >= 80)
+                if (pin.position.Y >= 80)
                 {
-                    flyingninja.position.Y = 80;
+                    pin.position.Y = 80;
                 }
 
                 // Order matters only for the shared Random: each group draws its values in turn
@@ -291,30 +291,30 @@ namespace Ballbuster
 
             if (keyboardState.IsKeyDown(Keys.W) || gamePadState.IsButtonDown(Buttons.DPadUp))
             {
-                flyingninja.position.Y += 2f;
+                pin.position.Y += 2f;
             }
             if (keyboardState.IsKeyDown(Keys.S) || gamePadState.IsButtonDown(Buttons.DPadDown))
             {
-                flyingninja.position.Y -= 2f;
+                pin.position.Y -= 2f;
             }
             if (keyboardState.IsKeyDown(Keys.A) || gamePadState.IsButtonDown(Buttons.DPadLeft))
             {
-                flyingninja.position.X -= 2f;
+                pin.position.X -= 2f;
             }
             if (keyboardState.IsKeyDown(Keys.D) || gamePadState.IsButtonDown(Buttons.DPadRight))
             {
-                flyingninja.position.X += 2f;
+                pin.position.X += 2f;
             }
 
             // Collision is only tested while the pop button is held, so touching a bomb without
             // pressing costs nothing and touching a balloon earns nothing.
             if (keyboardState.IsKeyDown(Keys.Space) || gamePadState.IsButtonDown(Buttons.A))
             {
-                collision(flyingninja);
-                collisionBomb(flyingninja);
-                collisionBombPurple(flyingninja);
-                collisionBombGreen(flyingninja);
-                collisionBombYellow(flyingninja);
+                collision(pin);
+                collisionBomb(pin);
+                collisionBombPurple(pin);
+                collisionBombGreen(pin);
+                collisionBombYellow(pin);
             }
 
             // Rebuilt every input pass so the projection follows the current viewport aspect
@@ -499,15 +499,15 @@ namespace Ballbuster
         /// Each hit balloon adds 20 points and plays the pop cue; it is marked dead so it respawns
         /// at the top next frame.
         /// </summary>
-        private void collision(GameObject flyingninja)
+        private void collision(GameObject pin)
         {
             BoundingSphere ball1;
 
             // Only the first mesh's bounding sphere is used; its radius is replaced by the pin's
             // scale, unlike the targets, whose mesh radius is multiplied by their scale.
-            ball1 = flyingninja.model.Meshes[0].BoundingSphere;
-            ball1.Center = flyingninja.position;
-            ball1.Radius = flyingninja.scale;
+            ball1 = pin.model.Meshes[0].BoundingSphere;
+            ball1.Center = pin.position;
+            ball1.Radius = pin.scale;
 
             foreach (GameObject swordsman in enemySwordsmen)
             {
@@ -534,13 +534,13 @@ namespace Ballbuster
         /// <summary>
         /// Ordinary bomb: -10 points and -1 life per hit.
         /// </summary>
-        private void collisionBomb(GameObject flyingninja)
+        private void collisionBomb(GameObject pin)
         {
             BoundingSphere ball1;
 
-            ball1 = flyingninja.model.Meshes[0].BoundingSphere;
-            ball1.Center = flyingninja.position;
-            ball1.Radius = flyingninja.scale;
+            ball1 = pin.model.Meshes[0].BoundingSphere;
+            ball1.Center = pin.position;
+            ball1.Radius = pin.scale;
 
             foreach (GameObject swordsman in bombs)
             {
@@ -566,13 +566,13 @@ namespace Ballbuster
         /// <summary>
         /// Green bonus: +30 points and +1 life.
         /// </summary>
-        private void collisionBombGreen(GameObject flyingninja)
+        private void collisionBombGreen(GameObject pin)
         {
             BoundingSphere ball1;
 
-            ball1 = flyingninja.model.Meshes[0].BoundingSphere;
-            ball1.Center = flyingninja.position;
-            ball1.Radius = flyingninja.scale;
+            ball1 = pin.model.Meshes[0].BoundingSphere;
+            ball1.Center = pin.position;
+            ball1.Radius = pin.scale;
 
             foreach (GameObject swordsman in bombsGreen)
             {
@@ -598,13 +598,13 @@ namespace Ballbuster
         /// <summary>
         /// Purple bomb: -10 points and -2 lives.
         /// </summary>
-        private void collisionBombPurple(GameObject flyingninja)
+        private void collisionBombPurple(GameObject pin)
         {
             BoundingSphere ball1;
 
-            ball1 = flyingninja.model.Meshes[0].BoundingSphere;
-            ball1.Center = flyingninja.position;
-            ball1.Radius = flyingninja.scale;
+            ball1 = pin.model.Meshes[0].BoundingSphere;
+            ball1.Center = pin.position;
+            ball1.Radius = pin.scale;
 
             foreach (GameObject swordsman in bombsPurple)
             {
@@ -630,13 +630,13 @@ namespace Ballbuster
         /// <summary>
         /// Yellow bonus: +50 points, no change to lives.
         /// </summary>
-        private void collisionBombYellow(GameObject flyingninja)
+        private void collisionBombYellow(GameObject pin)
         {
             BoundingSphere ball1;
 
-            ball1 = flyingninja.model.Meshes[0].BoundingSphere;
-            ball1.Center = flyingninja.position;
-            ball1.Radius = flyingninja.scale;
+            ball1 = pin.model.Meshes[0].BoundingSphere;
+            ball1.Center = pin.position;
+            ball1.Radius = pin.scale;
 
             foreach (GameObject swordsman in bombsYellow)
             {
@@ -662,12 +662,12 @@ namespace Ballbuster
         /// Variant of the yellow check with fixed radii: pin sphere radius 2 and target radius
         /// doubled instead of halved, worth 20 points.
         /// </summary>
-        private void collisionBombRadius(GameObject flyingninja)
+        private void collisionBombRadius(GameObject pin)
         {
             BoundingSphere ball1;
 
-            ball1 = flyingninja.model.Meshes[0].BoundingSphere;
-            ball1.Center = flyingninja.position;
+            ball1 = pin.model.Meshes[0].BoundingSphere;
+            ball1.Center = pin.position;
             ball1.Radius = 2;
 
             foreach (GameObject swordsman in bombsYellow)
@@ -783,7 +783,7 @@ namespace Ballbuster
             spriteBatch.End();
 
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-            foreach (ModelMesh mesh in flyingninja.model.Meshes)
+            foreach (ModelMesh mesh in pin.model.Meshes)
             {
                 foreach (BasicEffect effects in mesh.Effects)
                 {
@@ -792,8 +792,8 @@ namespace Ballbuster
                     // The pin is first turned half a turn about Y, then rotated by its yaw, pitch,
                     // roll; rotation.Y = 5 is passed as pitch here.
                     effects.World = Matrix.CreateRotationY(MathHelper.Pi) * Matrix.CreateFromYawPitchRoll(
-                        flyingninja.rotation.X, flyingninja.rotation.Y, flyingninja.rotation.Z) *
-                        Matrix.CreateTranslation(flyingninja.position);
+                        pin.rotation.X, pin.rotation.Y, pin.rotation.Z) *
+                        Matrix.CreateTranslation(pin.position);
                     effects.EnableDefaultLighting();
                     // Overrides the pin's material colour with yellow each frame.
                     effects.DiffuseColor = Color.Yellow.ToVector3();

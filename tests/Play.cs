@@ -109,7 +109,7 @@ namespace Ballbuster.Tests
                     foreach (GameObject item in (GameObject[])field.GetValue(stage))
                         item.position = new Vector3(0, 1000, 0);
             }
-            Get<GameObject[]>(stage, kind)[0].position = Get<GameObject>(stage, "flyingninja").position;
+            Get<GameObject[]>(stage, kind)[0].position = Get<GameObject>(stage, "pin").position;
             Press(Keys.Space);
         }
 

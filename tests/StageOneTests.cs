@@ -12,7 +12,7 @@ namespace Ballbuster.Tests
             using (Play play = new Play())
             {
                 GameplayScreen stage = play.PlayGame();
-                GameObject pin = Play.Get<GameObject>(stage, "flyingninja");
+                GameObject pin = Play.Get<GameObject>(stage, "pin");
                 Play.AtStart(stage, 3, 80);
                 float time = Play.Get<float>(stage, "time");
 

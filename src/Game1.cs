@@ -68,7 +68,7 @@ namespace Ballbuster
         Matrix projectionMatrix;
         KeyboardState oldKeyState;
 
-        GameObject[] enemySwordsmen;
+        GameObject[] balloons;
         GameObject[] bombs;
         Matrix positionMatrix;
         Random r = new Random();
@@ -117,16 +117,16 @@ namespace Ballbuster
             pin.position.Z = 0f;
 
 
-            enemySwordsmen = new GameObject[numEnemys];
+            balloons = new GameObject[numEnemys];
             for (int i = 0; i < numEnemys; i++)
             {
-                enemySwordsmen[i] = new GameObject();
+                balloons[i] = new GameObject();
                 // ContentManager caches by asset name, so all balloons share one Model and its
                 // effects; this works only because DrawGameObject sets World on the shared effects
                 // right before each mesh.Draw.
-                enemySwordsmen[i].model = Content.Load<Model>("baloon");
-                enemySwordsmen[i].scale = 0.5f;
-                enemySwordsmen[i].rotation = new Vector3(-0.0f, 0.0f, 0.0f);
+                balloons[i].model = Content.Load<Model>("baloon");
+                balloons[i].scale = 0.5f;
+                balloons[i].rotation = new Vector3(-0.0f, 0.0f, 0.0f);
             }
 
             bombs = new GameObject[numBombs];
@@ -214,7 +214,7 @@ namespace Ballbuster
                 #endregion
                 
                 UpdateBombs();
-                UpdateEnemySwordsmen();
+                UpdateBalloons();
                 UpdatePositionMatrix();
             }
         }
@@ -324,9 +324,9 @@ namespace Ballbuster
          * Checks to see if the enemies are visible or not and spawns new ones once it goes off screen.
          * */
 
-        private void UpdateEnemySwordsmen()
+        private void UpdateBalloons()
         {
-            foreach (GameObject i in enemySwordsmen)
+            foreach (GameObject i in balloons)
             {
                 if (i.alive)
                 {
@@ -405,7 +405,7 @@ namespace Ballbuster
             fSphere.Center = pin.position;
             fSphere.Radius = pin.scale;
 
-            foreach (GameObject i in enemySwordsmen)
+            foreach (GameObject i in balloons)
             {
 
                 if (i.alive)
@@ -505,7 +505,7 @@ namespace Ballbuster
 
             #region Draw EnemySpawns
 
-            foreach (GameObject i in enemySwordsmen)
+            foreach (GameObject i in balloons)
             {
                 if (i.alive)
                 {

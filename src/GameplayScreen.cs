@@ -27,7 +27,7 @@ namespace Ballbuster
 
         // All about the new object  
         GameObject pin = new GameObject();
-        GameObject[] enemySwordsmen;
+        GameObject[] balloons;
 
         const int numEnemys = 10;
 
@@ -142,17 +142,17 @@ namespace Ballbuster
             pin.position.Z = 0;
             // This is a pitch of 5 radians, because Draw passes rotation.Y as the pitch argument.
             pin.rotation.Y = 5;
-            // ...and the enemy swordsmen  
-            enemySwordsmen = new GameObject[numEnemys];
+            // ...and the balloons  
+            balloons = new GameObject[numEnemys];
             for (int i = 0; i < numEnemys; i++)
             {
-                enemySwordsmen[i] = new GameObject();
+                balloons[i] = new GameObject();
                 // ContentManager caches by asset name, so all balloons share one Model and its
                 // effects. That is why DrawGameObject sets every effect's matrices right before
                 // each mesh.Draw.
-                enemySwordsmen[i].model = Content.Load<Model>("baloon");
-                enemySwordsmen[i].scale = 0.50f;
-                enemySwordsmen[i].rotation = new Vector3(-0f, 0, 0);
+                balloons[i].model = Content.Load<Model>("baloon");
+                balloons[i].scale = 0.50f;
+                balloons[i].rotation = new Vector3(-0f, 0, 0);
             }
             // ...and bombs  
             bombs = new GameObject[numBombs];
@@ -251,8 +251,8 @@ namespace Ballbuster
                 }
                 // Update the bombs  
                 UpdateBombs();
-                // Update the enemy swordsmen  
-                UpdateEnemySwordsmen();
+                // Update the balloons  
+                UpdateBalloons();
                 UpdatePositionMatrix();
             }
 
@@ -326,28 +326,28 @@ namespace Ballbuster
             UpdateCamera();
         }
 
-        void UpdateEnemySwordsmen()
+        void UpdateBalloons()
         {
-            foreach (GameObject enemySwordsman in enemySwordsmen)
+            foreach (GameObject balloon in balloons)
             {
-                if (enemySwordsman.alive == true)
+                if (balloon.alive == true)
                 {
-                    enemySwordsman.position -= enemySwordsman.velocity;
+                    balloon.position -= balloon.velocity;
                     // If we are off the bottom of the screen, reset  
-                    if (enemySwordsman.position.Y < -150)
+                    if (balloon.position.Y < -150)
                     {
                         // A dead balloon respawns on the next update, so all ten are always in
                         // play except for one frame each.
-                        enemySwordsman.alive = false;
+                        balloon.alive = false;
                     }
                 }
                 else
                 {
-                    // Randomly reset the Swordsman within the bounds of the world  
-                    enemySwordsman.alive = true;
+                    // Randomly reset the balloon within the bounds of the world  
+                    balloon.alive = true;
                     // Min and max Y are both 100, so spawns always start at Y 100, with X between
                     // -120 and 60 and Z at 0.
-                    enemySwordsman.position = new Vector3(
+                    balloon.position = new Vector3(
                     MathHelper.Lerp(swordsmanMinPosition.X, swordsmanMaxPosition.X,
                     (float)r.NextDouble()),
                     MathHelper.Lerp(swordsmanMinPosition.Y, swordsmanMaxPosition.Y,
@@ -356,7 +356,7 @@ namespace Ballbuster
                     (float)r.NextDouble())
                     );
                     // Randomly choose a velocity  
-                    enemySwordsman.velocity = new Vector3(0,
+                    balloon.velocity = new Vector3(0,
                     MathHelper.Lerp(swordsmanMinVelocity, swordsmanMaxVelocity,
                     (float)r.NextDouble()), 0);
                 }
@@ -422,19 +422,19 @@ namespace Ballbuster
             bsShip.Center = pin.position;
             bsShip.Radius = pin.scale;
 
-            foreach (GameObject enemySw in enemySwordsmen)
+            foreach (GameObject balloon in balloons)
             {
-                if (enemySw.alive == true)
+                if (balloon.alive == true)
                 {
-                    BoundingSphere bsMine = enemySw.model.Meshes[0].BoundingSphere;
-                    bsMine.Center = enemySw.position;
-                    bsMine.Radius *= enemySw.scale;
+                    BoundingSphere bsMine = balloon.model.Meshes[0].BoundingSphere;
+                    bsMine.Center = balloon.position;
+                    bsMine.Radius *= balloon.scale;
                     if (bsShip.Intersects(bsMine))
                     {
                         // Each balloon is worth numEnemys points, so changing the balloon count
                         // also changes the reward.
                         score += numEnemys;
-                        enemySw.alive = false;
+                        balloon.alive = false;
                         Cue cue;
                         cue = soundBank.GetCue("Balloon_Pop");
                         cue.Play();
@@ -494,12 +494,12 @@ namespace Ballbuster
             spriteBatch.End();
             // SpriteBatch turns the depth test off; the models need it back on.
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-            // Draw the enemy swordsmen  
-            foreach (GameObject enemySwordsman in enemySwordsmen)
+            // Draw the balloons  
+            foreach (GameObject balloon in balloons)
             {
-                if (enemySwordsman.alive == true)
+                if (balloon.alive == true)
                 {
-                    DrawGameObject(enemySwordsman);
+                    DrawGameObject(balloon);
                 }
             }
             // Draw the bombs  

@@ -30,7 +30,7 @@ namespace Ballbuster
         private Matrix viewMatrix;
         private Matrix projectionMatrix;
         private KeyboardState oldKeyState;
-        private GameObject[] enemySwordsmen;
+        private GameObject[] balloons;
         private GameObject[] bombs;
         private GameObject[] bombsPurple;
         /// <summary>
@@ -139,14 +139,14 @@ namespace Ballbuster
             pin.rotation.Y = 5;
 
             // Load the enemy resources
-            enemySwordsmen = new GameObject[numEnemys];
+            balloons = new GameObject[numEnemys];
             for (int k = 0; k < numEnemys; k++)
             {
-                enemySwordsmen[k] = new GameObject();
+                balloons[k] = new GameObject();
                 // Every balloon gets the same Model instance from the content manager.
-                enemySwordsmen[k].model = Content.Load<Model>("baloon");
-                enemySwordsmen[k].scale = 0.5f;
-                enemySwordsmen[k].rotation = new Vector3(-0f, 0, 0);
+                balloons[k].model = Content.Load<Model>("baloon");
+                balloons[k].scale = 0.5f;
+                balloons[k].rotation = new Vector3(-0f, 0, 0);
             }
             bombs = new GameObject[numBombs];
             for (int k = 0; k < numBombs; k++)
@@ -254,7 +254,7 @@ namespace Ballbuster
 
                     UpdateBombs();
                     UpdateBombsPurple();
-                    UpdateEnemySwordsmen();
+                    UpdateBalloons();
                     UpdatePositionMatrix();
                 }
             }
@@ -335,9 +335,9 @@ namespace Ballbuster
                 UpdateCamera();
             }
         }
-        private void UpdateEnemySwordsmen()
+        private void UpdateBalloons()
         {
-            foreach (GameObject s in enemySwordsmen)
+            foreach (GameObject s in balloons)
             {
 
                 // A dead object respawns on the next update. The number of objects in flight
@@ -450,7 +450,7 @@ namespace Ballbuster
             BoundingSphere model2sphere;
 
 
-            foreach (GameObject s in enemySwordsmen)
+            foreach (GameObject s in balloons)
             {
                 if (s.alive)
                 {
@@ -560,7 +560,7 @@ namespace Ballbuster
             spriteBatch.End();
             // SpriteBatch turns the depth test off; the models need it back on.
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
-            foreach (GameObject s in enemySwordsmen)
+            foreach (GameObject s in balloons)
             {
                 if (s.alive)
                     DrawGameObject(s);

@@ -47,7 +47,7 @@ namespace Ballbuster
         
         //declare ypur variables up here:
        
-        GameObject[] enemySwordsmen;
+        GameObject[] balloons;
         GameObject pin = new GameObject();
         GameObject[] bombs;
         GameObject[] bombsPurple;
@@ -174,15 +174,15 @@ namespace Ballbuster
 
             // Nothing is placed here. The first Update pass finds each object not alive and
             // respawns it in its band.
-            enemySwordsmen = new GameObject[numEnemys];
+            balloons = new GameObject[numEnemys];
             for (i = 0; i < numEnemys; i++)
             {
-                enemySwordsmen[i] = new GameObject();
+                balloons[i] = new GameObject();
                 // ContentManager returns the cached Model for a repeated asset name, so all
                 // balloons share one Model instance.
-                enemySwordsmen[i].model = Content.Load<Model>("baloon");
-                enemySwordsmen[i].scale = 0.5f;
-                enemySwordsmen[i].rotation = new Vector3(-0, 0, 0);
+                balloons[i].model = Content.Load<Model>("baloon");
+                balloons[i].scale = 0.5f;
+                balloons[i].rotation = new Vector3(-0, 0, 0);
             }
 
             bombs = new GameObject[numBombs];
@@ -294,7 +294,7 @@ namespace Ballbuster
                 UpdateBombs();
                 UpdateBombsPurple();
                 UpdateBombsGreen();
-                UpdateEnemySwordsmen();
+                UpdateBalloons();
 
                 UpdatePositionMatrix();
             }
@@ -376,9 +376,9 @@ namespace Ballbuster
             }
         }
 
-        void UpdateEnemySwordsmen()
+        void UpdateBalloons()
         {
-            foreach (GameObject enemy in enemySwordsmen)
+            foreach (GameObject enemy in balloons)
             {
                 if (enemy.alive)
                 {
@@ -494,7 +494,7 @@ namespace Ballbuster
 
             //loop through all enemies. if alive - find collision
 
-            foreach (GameObject enemy in enemySwordsmen)
+            foreach (GameObject enemy in balloons)
             {
                 if (enemy.alive)
                 {
@@ -661,7 +661,7 @@ namespace Ballbuster
 
             
 
-            foreach (GameObject enemy in enemySwordsmen)
+            foreach (GameObject enemy in balloons)
             {
                 if (enemy.alive)
                 {

@@ -53,7 +53,7 @@ namespace Ballbuster
 
         GameObject pin = new GameObject();
 
-        GameObject[] enemySwordsmen;
+        GameObject[] balloons;
         GameObject[] bombs;
         GameObject[] bombsPurple;
         GameObject[] bombsGreen;
@@ -135,13 +135,13 @@ namespace Ballbuster
 
             pin.rotation.Y = 5f;
 
-            enemySwordsmen = new GameObject[numEnemys];
+            balloons = new GameObject[numEnemys];
             for (int i = 0; i < numEnemys; i++)
             {
-                enemySwordsmen[i] = new GameObject();
-                enemySwordsmen[i].model = Content.Load<Model>("baloon");
-                enemySwordsmen[i].scale = 0.5f;
-                enemySwordsmen[i].rotation = new Vector3(-0, 0, 0);
+                balloons[i] = new GameObject();
+                balloons[i].model = Content.Load<Model>("baloon");
+                balloons[i].scale = 0.5f;
+                balloons[i].rotation = new Vector3(-0, 0, 0);
             }
 
             bombs = new GameObject[numBombs];
@@ -263,7 +263,7 @@ namespace Ballbuster
                 UpdateBombsPurple();
                 UpdateBombsGreen();
                 UpdateBombsYellow();
-                UpdateEnemySwordsmen();
+                UpdateBalloons();
                 UpdatePositionMatrix();
             }
         }
@@ -326,26 +326,26 @@ namespace Ballbuster
         /// Balloons fall: velocity is subtracted, and one leaving below Y = -150 is marked dead and
         /// respawned next frame at the top.
         /// </summary>
-        private void UpdateEnemySwordsmen()
+        private void UpdateBalloons()
         {
-            foreach (GameObject swordsman in enemySwordsmen)
+            foreach (GameObject balloon in balloons)
             {
-                if (swordsman.alive)
+                if (balloon.alive)
                 {
                     // Velocity Y is positive, so subtracting it moves the object down.
-                    swordsman.position -= swordsman.velocity;
+                    balloon.position -= balloon.velocity;
 
-                    if (swordsman.position.Y < -150)
+                    if (balloon.position.Y < -150)
                     {
-                        swordsman.alive = false;
+                        balloon.alive = false;
                     }
                 }
                 else
                 {
-                    swordsman.alive = true;
+                    balloon.alive = true;
                     // Min and max Y and Z are equal (100 and 0), so only X is random, spread over
                     // [-120, 60].
-                    swordsman.position = new Vector3(
+                    balloon.position = new Vector3(
                         MathHelper.Lerp(swordsmanMinPosition.X,
                         swordsmanMaxPosition.X, (float)r.NextDouble()),
                         MathHelper.Lerp(swordsmanMinPosition.Y,
@@ -355,7 +355,7 @@ namespace Ballbuster
 
                     // Lerp from 0.6 to 0.17 still gives a speed within [0.17, 0.6]; e.g. a draw of
                     // 0.5 gives 0.385 units per frame.
-                    swordsman.velocity = new Vector3(0, MathHelper.Lerp(
+                    balloon.velocity = new Vector3(0, MathHelper.Lerp(
                         swordsmanMinVelocity, swordsmanMaxVelocity, (float)r.NextDouble()), 0);
                 }
             }
@@ -509,21 +509,21 @@ namespace Ballbuster
             ball1.Center = pin.position;
             ball1.Radius = pin.scale;
 
-            foreach (GameObject swordsman in enemySwordsmen)
+            foreach (GameObject balloon in balloons)
             {
-                if (swordsman.alive)
+                if (balloon.alive)
                 {
                     BoundingSphere ball2;
 
-                    ball2 = swordsman.model.Meshes[0].BoundingSphere;
-                    ball2.Center = swordsman.position;
+                    ball2 = balloon.model.Meshes[0].BoundingSphere;
+                    ball2.Center = balloon.position;
                     // Targets are drawn at scale 0.5, so their hit sphere is half the mesh radius
                     // to match.
-                    ball2.Radius = ball2.Radius * swordsman.scale;
+                    ball2.Radius = ball2.Radius * balloon.scale;
                     if (ball1.Intersects(ball2))
                     {
                         score += 20;
-                        swordsman.alive = false;
+                        balloon.alive = false;
                         Cue cue = soundBank.GetCue("Balloon_Pop");
                         cue.Play();
                     }
@@ -707,11 +707,11 @@ namespace Ballbuster
             // SpriteBatch turns the depth test off; the models need it back on.
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
-            foreach (GameObject swordsman in enemySwordsmen)
+            foreach (GameObject balloon in balloons)
             {
-                if (swordsman.alive)
+                if (balloon.alive)
                 {
-                    DrawGameObject(swordsman);
+                    DrawGameObject(balloon);
                 }
             }
 

@@ -25,7 +25,7 @@ namespace Ballbuster.Tests
                 play.Game.RunOneFrame();
                 Assert.True(purple.position.Y > y);
 
-                play.Hit(stage, "enemySwordsmen");
+                play.Hit(stage, "balloons");
                 Assert.Equal(20, Play.Get<int>(stage, "score"));
                 play.Hit(stage, "bombs");
                 Assert.Equal(10, Play.Get<int>(stage, "score"));
@@ -97,7 +97,7 @@ namespace Ballbuster.Tests
                 GameplayScreenStage5 stage = play.OnTop<GameplayScreenStage5>();
                 Play.AtStart(stage, 7, 250);
 
-                play.Hit(stage, "enemySwordsmen");
+                play.Hit(stage, "balloons");
                 Assert.Equal(1, Play.Get<int>(stage, "score"));
                 play.Hit(stage, "bombs");
                 Assert.Equal(-9, Play.Get<int>(stage, "score"));

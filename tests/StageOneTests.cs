@@ -29,7 +29,7 @@ namespace Ballbuster.Tests
                 Assert.True(Play.Get<float>(stage, "time") < time);
                 Assert.Same(DepthStencilState.Default, play.Game.GraphicsDevice.DepthStencilState);
 
-                play.Hit(stage, "enemySwordsmen");
+                play.Hit(stage, "balloons");
                 Assert.Equal(10, Play.Get<int>(stage, "score"));
                 Assert.Equal(new[] { "Balloon_Pop" }, Play.Cues(stage));
 

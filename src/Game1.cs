@@ -103,9 +103,6 @@ namespace Ballbuster
             if (Content == null)
                 Content = new ContentManager(ScreenManager.Game.Services, "Content");
 
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            float aspectRatio = (float)viewport.Width / (float)ScreenManager.GraphicsDevice.Viewport.Height;
-
             //Load Previous KeyboardState as blank to start with
             oldKeyState = Keyboard.GetState();
             font = Content.Load<SpriteFont>("font");
@@ -309,7 +306,7 @@ namespace Ballbuster
             viewMatrix = Matrix.CreateLookAt(camerapos, new Vector3(0,0,0), cameraup);
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             // With an 800x480 viewport this is 1.667.
-            float aspectRatio = (float)viewport.Width / (float)viewport.Height;
+            float aspectRatio = viewport.Width / (float)viewport.Height;
             projectionMatrix = Matrix.CreatePerspectiveFieldOfView(
                    MathHelper.PiOver4,
                    aspectRatio,

@@ -1,6 +1,6 @@
 #region File Description
 //-----------------------------------------------------------------------------
-// Game.cs
+// GameplayScreen.cs
 //
 //-----------------------------------------------------------------------------
 #endregion
@@ -83,7 +83,7 @@ namespace Ballbuster
 
             // Calculate the aspect ratio and set the projection matrix  
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            float aspectRatio = (float)viewport.Width / (float)viewport.Height;
+            float aspectRatio = viewport.Width / (float)viewport.Height;
             projectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, aspectRatio, 0.1f, 5000000000.0f);
 
         }
@@ -126,9 +126,6 @@ namespace Ballbuster
         {
             if (Content == null)
                 Content = new ContentManager(ScreenManager.Game.Services, "Content");
-
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            float aspectRatio = (float)viewport.Width / (float)ScreenManager.GraphicsDevice.Viewport.Height;
 
             oldKeyState = Keyboard.GetState();
 

@@ -97,7 +97,7 @@ namespace Ballbuster
 
             // Create our Projection Matrix based on our 3d volume. (Again, calculations are done to generate values)
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            float aspectRatio = (float)viewport.Width / (float)viewport.Height;
+            float aspectRatio = viewport.Width / (float)viewport.Height;
             // A 45 degree field of view, using the current viewport's aspect ratio.
             projectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, aspectRatio, .1f, 5000000000.0f);
         }
@@ -119,9 +119,6 @@ namespace Ballbuster
         {
             if (Content == null)
                 Content = new ContentManager(ScreenManager.Game.Services, "Content");
-
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            float aspectRatio = (float)viewport.Width / (float)ScreenManager.GraphicsDevice.Viewport.Height;
 
             oldKeyState = Keyboard.GetState();
             font = Content.Load<SpriteFont>("font");

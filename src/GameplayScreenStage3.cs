@@ -142,7 +142,7 @@ namespace Ballbuster
             cameraPosition, new Vector3(0, 0, 0), cameraUp);
 
            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-           float aspectRatio = (float)viewport.Width / (float)viewport.Height;
+           float aspectRatio = viewport.Width / (float)viewport.Height;
 
            projectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, aspectRatio, 0.1f, 5e9f);
        }
@@ -156,9 +156,6 @@ namespace Ballbuster
             int j;
             int k;
             int l;
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            float aspectRatio = (float)viewport.Width /
-                                (float)ScreenManager.GraphicsDevice.Viewport.Height;
             oldKeyState = Keyboard.GetState();
 
             font = Content.Load<SpriteFont>("font");

@@ -113,14 +113,7 @@ namespace Ballbuster
             {
                 Content = new ContentManager(ScreenManager.Game.Services, "Content");
             }
-            float aspectRatio =
-                this.ScreenManager.GraphicsDevice.Viewport.Width /
-                (float)this.ScreenManager.GraphicsDevice.Viewport.Height;
-
-            KeyboardState keyState;
-
-            keyState = Keyboard.GetState();
-            oldKeyState = keyState;
+            oldKeyState = Keyboard.GetState();
 
             font = Content.Load<SpriteFont>("font");
 
